@@ -47,9 +47,9 @@ public static class GameScene
 
     // The mesh stack with its input, and what it looks up
     GameObject dirt = new GameObject( "Dirt Manager" );
-    dirt.AddComponent<MeshManager_Old>();
+    MeshManager_Old meshManager = dirt.AddComponent<MeshManager_Old>();
     dirt.AddComponent<InputManager_Old>();
-    BuildCameraRig( dirt.GetComponent<MeshManager_Old>().dirtLayers );
+    BuildCameraRig( meshManager.dirtLayers );
     RegisterDirtPrefab();
   }
 

@@ -24,7 +24,7 @@ if ( ui != null )
   Vector2 size = ui.GetComponent<RectTransform>().sizeDelta;
   Console.WriteLine( "Reset button: " + size.x + " x " + size.y );
 }
-Console.WriteLine( "Triangles per layer: " + string.Join( " ", GameScene.CountTriangles( layers ) ) );
+PrintCounts();
 
 // Then one frame a line
 string line;
@@ -37,5 +37,11 @@ while ( ( line = Console.ReadLine() ) != null )
   }
 
   SceneManager.RunFrame();
+  PrintCounts();
+}
+
+// Prints the triangles left in each dirt layer, top layer first
+void PrintCounts()
+{
   Console.WriteLine( "Triangles per layer: " + string.Join( " ", GameScene.CountTriangles( layers ) ) );
 }
