@@ -132,8 +132,8 @@ public static class GameScene
   }
 
   /// <summary>
-  /// Begins a new play: an empty scene on an 800 x 600 screen, the scripts' static state afresh
-  /// as Unity's reload of the scripts leaves it
+  /// Begins a new play: an empty scene on an 800 x 600 screen with the mosaic's collider, the
+  /// scripts' static state afresh as Unity's reload of the scripts leaves it
   /// </summary>
   static void NewPlay()
   {
@@ -141,6 +141,10 @@ public static class GameScene
     Screen.width = 800;
     Screen.height = 600;
     GameManager.gm = null;
+
+    // The mosaic's collider, between MosaicController's corners
+    Vector3 min = MosaicController.botLeftCorner, max = MosaicController.topRightCorner;
+    Physics.mosaic = new Rect( min.x, min.z, max.x - min.x, max.z - min.z );
   }
 
   /// <summary>

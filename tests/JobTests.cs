@@ -76,6 +76,10 @@ public class JobTests
     KeepLog();
     StartGame();
 
+    // A click off the mosaic cuts nothing
+    Hold( 150, 300, 1 );
+    Assert.Equal( full, GameScene.CountTriangles( 3 ) );
+
     // The first frame cuts the top layer only
     Hold( 400, 300, 1 );
     int[] counts = GameScene.CountTriangles( 3 );
@@ -163,6 +167,10 @@ public class JobTests
     GameScene.BuildOld();
     SceneManager.RunFrame();
     int[] whole = GameScene.CountTriangles( 3 );
+
+    // A click off the mosaic cuts nothing
+    Hold( 150, 300, 1 );
+    Assert.Equal( whole, GameScene.CountTriangles( 3 ) );
 
     Hold( 400, 300, 1 );
     int[] counts = GameScene.CountTriangles( 3 );

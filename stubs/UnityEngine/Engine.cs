@@ -70,17 +70,22 @@ namespace UnityEngine
   /// </summary>
   public static class Physics
   {
+    // The mosaic's extent on x and z, set by the start
+    public static Rect mosaic;
+
     /// <summary>
-    /// Whether the ray meets the plane y = 0 within the distance, and where
+    /// Whether the ray meets the mosaic within the distance, and where
     /// </summary>
     public static bool Raycast( Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask )
     {
       hitInfo = new RaycastHit();
       float distance = -ray.origin.y / ray.direction.y;
-      if ( !( distance >= 0 && distance <= maxDistance ) )
+      Vector3 point = ray.origin + ray.direction * distance;
+      if ( !( distance >= 0 && distance <= maxDistance ) || point.x < mosaic.x || point.x > mosaic.x + mosaic.width
+        || point.z < mosaic.y || point.z > mosaic.y + mosaic.height )
         return false;
 
-      hitInfo.point = ray.origin + ray.direction * distance;
+      hitInfo.point = point;
       return true;
     }
   }

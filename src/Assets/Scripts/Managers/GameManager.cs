@@ -90,12 +90,10 @@ public class GameManager : MonoBehaviour
 
   void Update()
   {
-    // Only spawns a hole on user input
-    if ( Input.GetKey( KeyCode.Mouse0 ) )
+    // Only spawns a hole on user input over the mosaic
+    RaycastHit hit;
+    if ( Input.GetKey( KeyCode.Mouse0 ) && Physics.Raycast( Camera.main.ScreenPointToRay( Input.mousePosition ), out hit, 100.0f, 1 << 9 ) )
     {
-      RaycastHit hit;
-      Physics.Raycast( Camera.main.ScreenPointToRay( Input.mousePosition ), out hit, 100.0f, 1 << 9 );
-
       // Creates a list of meshes that could potentially be infected by this suppression 
       List<MeshManager> affected = new List<MeshManager>();
       foreach ( MeshManager manager in meshManagers )

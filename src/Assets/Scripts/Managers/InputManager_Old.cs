@@ -25,9 +25,8 @@ public class InputManager_Old : MonoBehaviour
     if ( Input.GetKey( KeyCode.Mouse0 ) )
     {
       RaycastHit hit = new RaycastHit();
-      Physics.Raycast( Camera.main.ScreenPointToRay( Input.mousePosition ), out hit, 100.0f, 1 << 9 );
-
-      meshManager.SpawnNozzle( hit.point, currHole );
+      if ( Physics.Raycast( Camera.main.ScreenPointToRay( Input.mousePosition ), out hit, 100.0f, 1 << 9 ) )
+        meshManager.SpawnNozzle( hit.point, currHole );
     }
 
     // Player can reset suppression
