@@ -65,6 +65,13 @@ public class JobTests
     Assert.Contains( "Points per region must be odd", log.ToString() );
     Assert.Equal( 5, GameManager.gm.pointsPerRegion );
 
+    // A second game manager leaves the first in charge and makes no more dirt
+    GameManager first = GameManager.gm;
+    new GameObject( "Game Manager" ).AddComponent<GameManager>();
+    SceneManager.RunFrame();
+    Assert.Same( first, GameManager.gm );
+    Assert.Equal( 9, GameObject.Find( "Mesh Managers" ).transform.childCount );
+
     // Each layer's dirt camera is on
     Transform dirtCameras = Camera.main.transform.parent.GetChild( 1 );
     Assert.All( Enumerable.Range( 0, 3 ), i => Assert.True( dirtCameras.GetChild( i ).gameObject.activeSelf ) );

@@ -40,7 +40,10 @@ public class GameManager : MonoBehaviour
   {
     // Since this game is pretty small, we are using a singleton becasue I like singletons
     if (gm != null)
+    {
       Destroy( gameObject );
+      return;
+    }
 
     gm = this;
     DontDestroyOnLoad( gameObject );
