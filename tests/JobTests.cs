@@ -87,6 +87,10 @@ public class JobTests
     Hold( 150, 300, 1 );
     Assert.Equal( full, GameScene.CountTriangles( 3 ) );
 
+    // The nozzle over the centre hits the centre region
+    MeshManager centre = GameObject.Find( "Mesh Manager 4" ).GetComponent<MeshManager>();
+    Assert.True( centre.HitsNozzle( new Vector3(), GameManager.gm.maxWashRadius ) );
+
     // The first frame cuts the top layer only
     Hold( 400, 300, 1 );
     int[] counts = GameScene.CountTriangles( 3 );

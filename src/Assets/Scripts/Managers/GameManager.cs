@@ -102,7 +102,7 @@ public class GameManager : MonoBehaviour
       foreach ( MeshManager manager in meshManagers )
       {
         // Disclude any meshes that would not be affected by the suppression action
-        if ( !manager.HitsNozzle( hit.point, maxWashRadius ) )
+        if ( manager.HitsNozzle( hit.point, maxWashRadius ) )
         {
           affected.Add( manager );
         }

@@ -112,8 +112,8 @@ public class MeshManager : MonoBehaviour
   public bool HitsNozzle( Vector3 center, float radius )
   {
     // Return a boolean if the max radius would be affected by this mesh manager
-    return center.x - radius > maxPoint.x || center.z - radius > maxPoint.z ||
-      center.x + radius < minPoint.x || center.z + radius < minPoint.z;
+    return center.x - radius <= maxPoint.x && center.z - radius <= maxPoint.z &&
+      center.x + radius >= minPoint.x && center.z + radius >= minPoint.z;
   }
 
   public bool AffectedMesh( int targetIndex, Line[] hole )
