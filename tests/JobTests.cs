@@ -91,11 +91,14 @@ public class JobTests
     MeshManager centre = GameObject.Find( "Mesh Manager 4" ).GetComponent<MeshManager>();
     Assert.True( centre.HitsNozzle( new Vector3(), GameManager.gm.maxWashRadius ) );
 
-    // The first frame cuts the top layer only
+    // The first frame cuts the top layer only, and its points left go down
+    MeshController top = centre.transform.GetChild( 0 ).GetComponent<MeshController>();
+    int points = top.CheckRemainingPoints( MosaicController.botLeftCorner, MosaicController.topRightCorner );
     Hold( 400, 300, 1 );
     int[] counts = GameScene.CountTriangles( 3 );
     Assert.True( counts[ 0 ] < full[ 0 ] );
     Assert.Equal( full.Skip( 1 ), counts.Skip( 1 ) );
+    Assert.True( top.CheckRemainingPoints( MosaicController.botLeftCorner, MosaicController.topRightCorner ) < points );
 
     // Held on, the hole in the top layer stops growing and the next layer is cut
     Hold( 400, 300, 9 );

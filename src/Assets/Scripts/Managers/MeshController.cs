@@ -244,14 +244,14 @@ public class MeshController : MonoBehaviour
   }
 
   /// <summary>
-  /// Counts the triangle vertices that lie within the given bounds
+  /// Counts the vertices of the remaining triangles that lie within the given bounds
   /// </summary>
   public int CheckRemainingPoints( Vector3 min, Vector3 max )
   {
     int numb = 0;
     foreach ( Triangle tri in triangleList )
       foreach ( int index in tri.indices )
-        numb += min.x < vertexList[ index ].x && min.z < vertexList[ index ].z && max.x > vertexList[ index ].x && max.z > vertexList[ index ].z ? 1 : 0;
+        numb += !tri.suppressed && min.x < vertexList[ index ].x && min.z < vertexList[ index ].z && max.x > vertexList[ index ].x && max.z > vertexList[ index ].z ? 1 : 0;
 
     return numb;
   }
