@@ -79,17 +79,17 @@ public class MeshManager : MonoBehaviour
       // Create the prefab
       GameObject obj = Instantiate( dirtMeshPrefab, transform );
       obj.name = "Dirt " + i;
-      MeshController meshCreater = obj.GetComponent<MeshController>();
+      MeshController meshController = obj.GetComponent<MeshController>();
 
       // Create the mesh
-      meshCreater.CreateMesh( minPoint, maxPoint, totalPointRootX, totalPointRootZ );
-      meshCreater.GeneratePoints();
+      meshController.CreateMesh( minPoint, maxPoint, totalPointRootX, totalPointRootZ );
+      meshController.GeneratePoints();
 
       obj.layer = dirtLayerStart + i;
       obj.transform.GetChild( 0 ).gameObject.layer = dirtLayerStart + i;
 
       // Store the created mesh
-      meshControllers[ i ] = meshCreater;
+      meshControllers[ i ] = meshController;
       completedLayers[ i ] = false;
 
       // Enable this layer for rendering

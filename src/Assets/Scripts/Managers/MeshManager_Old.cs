@@ -49,17 +49,17 @@ public class MeshManager_Old : MonoBehaviour
     {
       // Create the prefab
       GameObject obj = Instantiate( dirtMeshPrefab, transform );
-      MeshController meshCreater = obj.GetComponent<MeshController>();
+      MeshController meshController = obj.GetComponent<MeshController>();
 
       // Create the mesh
-      meshCreater.CreateMesh( minPoint, maxPoint, dirtX, dirtY );
-      meshCreater.GeneratePoints();
+      meshController.CreateMesh( minPoint, maxPoint, dirtX, dirtY );
+      meshController.GeneratePoints();
 
       obj.layer = dirtLayerStart + i;
       obj.transform.GetChild(0).gameObject.layer = dirtLayerStart + i;
 
       // Store the created mesh
-      meshControllers[ i ] = meshCreater;
+      meshControllers[ i ] = meshController;
       completedLayers[ i ] = false;
 
       // Enable this layer for rendering
