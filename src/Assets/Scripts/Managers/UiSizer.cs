@@ -37,7 +37,7 @@ public class UiSizer : MonoBehaviour
 
     rt = targetObject.GetComponent<RectTransform>();
 
-    ScaleObject( SetSizeDelta());
+    ScaleObject( GetSizeDelta());
   }
 
   private void Start()
@@ -47,14 +47,14 @@ public class UiSizer : MonoBehaviour
 
     rt = targetObject.GetComponent<RectTransform>();
 
-    ScaleObject( SetSizeDelta() );
+    ScaleObject( GetSizeDelta() );
   }
 
   /// <summary>
-  /// Set the sizeDelta that should be accounted for when scaling the UI object
+  /// Get the sizeDelta that should be accounted for when scaling the UI object
   /// </summary>
   /// <returns>The sizeDelta to be accounted for when scaling the UI object</returns>
-  Vector2 SetSizeDelta()
+  Vector2 GetSizeDelta()
   {
     // To have an image to scale to override the ratio if that needs to be the case
     if ( scaleToImage )
