@@ -9,9 +9,9 @@ using Xunit;
 [assembly: CollectionBehavior( DisableTestParallelization = true )]
 
 /// <summary>
-/// The jobs, played through the start's own scenes and input on the stand-in's frame loop
+/// The game, played through the start's own scenes and input on the stand-in's frame loop
 /// </summary>
-public class JobTests
+public class GameTests
 {
   // A full layer: 106 triangles in each of the 9 regions
   static readonly int[] full = { 954, 954, 954 };
