@@ -130,14 +130,14 @@ public class GameManager : MonoBehaviour
   /// <param name="center">The center of the hole to suppress</param>
   /// <param name="targetIndex">The layer to suppress</param>
   /// <param name="currRadius">The current hole size</param>
-  /// <param name="line">The type of hole</param>
-  void CreateHole( MeshManager[] affected, Vector3 center, int targetIndex, float currRadius, HoleType line )
+  /// <param name="holeType">The type of hole</param>
+  void CreateHole( MeshManager[] affected, Vector3 center, int targetIndex, float currRadius, HoleType holeType )
   {
     Debug.Log( "Create hole" );
 
     // Converts the current state of hole into a list of lines
     Line[] lines;
-    switch ( line )
+    switch ( holeType )
     {
       case HoleType.Box:
         lines = MeshCreater.GetSquareHole( center, currRadius );
@@ -171,11 +171,11 @@ public class GameManager : MonoBehaviour
     {
       // Keep trying to suppress UNTIL the max size is reached
       if ( currRadius < maxWashRadius )
-        CreateHole( affected, center, targetIndex, currRadius + washRadiusDelta * Time.deltaTime, line );
+        CreateHole( affected, center, targetIndex, currRadius + washRadiusDelta * Time.deltaTime, holeType );
 
       // Continue on to the next layer
       else if ( targetIndex + 1 < dirtLayers )
-        CreateHole( affected, center, targetIndex + 1, minWashRadius, line );
+        CreateHole( affected, center, targetIndex + 1, minWashRadius, holeType );
 
     }
   }

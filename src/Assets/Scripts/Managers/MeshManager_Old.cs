@@ -80,15 +80,15 @@ public class MeshManager_Old : MonoBehaviour
     GenerateDirt( dirtLayers, MosaicController.botLeftCorner, MosaicController.topRightCorner );
   }
 
-  public void SpawnNozzle( Vector3 center, HoleType line )
+  public void SpawnNozzle( Vector3 center, HoleType holeType )
   {
-    CreateHole( center, 0, minWashRadius, line );
+    CreateHole( center, 0, minWashRadius, holeType );
   }
 
-  void CreateHole( Vector3 center, int targetIndex, float currRadius, HoleType line )
+  void CreateHole( Vector3 center, int targetIndex, float currRadius, HoleType holeType )
   {
     Line[] lines;
-    switch ( line )
+    switch ( holeType )
     {
       case HoleType.Box:
         lines = MeshCreater.GetSquareHole( center, currRadius );
@@ -124,11 +124,11 @@ public class MeshManager_Old : MonoBehaviour
     {
       // Keep minimizing the size to see if any points are available
       if ( currRadius < maxWashRadius )
-        CreateHole( center, targetIndex, currRadius + ( currRadius < minWashRadius ? fastWashRadiusDelta : slowWashRadiusDelta ) * Time.deltaTime, line );
+        CreateHole( center, targetIndex, currRadius + ( currRadius < minWashRadius ? fastWashRadiusDelta : slowWashRadiusDelta ) * Time.deltaTime, holeType );
 
       // Try the next layer, with a small hole unless the layer was already complete
       else if ( targetIndex < meshControllers.Length - 1 )
-        CreateHole( center, targetIndex + 1, completedLayers[ targetIndex ] ? minWashRadius : .1f, line );
+        CreateHole( center, targetIndex + 1, completedLayers[ targetIndex ] ? minWashRadius : .1f, holeType );
     }
   }
 }
